@@ -34,13 +34,13 @@ public class Spawner : AccessToGameApplication
             // Zero means keep the prefab's own health.
             if (SpecialHealth != 0f)
             {
-                Enem.GetComponent<EnemyBerserkerMovement>().Health = SpecialHealth;
+                Enem.GetComponentInChildren<PixelateOnHit>().Health = SpecialHealth;
             }
 
             // Zero means keep the prefab's own value.
             if (SpecialVelocityAfterShot != 0f)
             {
-                Enem.GetComponent<EnemyBerserkerMovement>().VelocityAfterShot = SpecialVelocityAfterShot;
+                Enem.GetComponentInChildren<PixelateOnHit>().VelocityAfterShot = SpecialVelocityAfterShot;
             }
 
             // The spawner removes itself, so each one creates at most one enemy.
