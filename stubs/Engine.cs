@@ -275,11 +275,11 @@ public static class Engine
     {
         foreach (GameObject Item in Objects)
         {
-            Console.WriteLine(Path(Item) + " [" + Item.tag + "] at " + Item.transform.position + " turned " + Item.transform.localRotation.eulerAngles.z + (Item.activeInHierarchy ? "" : " inactive"));
+            Console.WriteLine(Path(Item) + " [" + Item.tag + "] at " + Item.transform.position + " turned " + Item.transform.localRotation.eulerAngles.z + " scale " + Item.transform.localScale.x + (Item.activeInHierarchy ? "" : " inactive"));
             foreach (Component Part in Item.Components.Skip(1))
             {
                 string Line = "    " + Part.GetType().Name + (Part is Behaviour { enabled: false } ? " (disabled)" : "");
-                foreach (FieldInfo Field in Part.GetType().GetFields().Where(Field => Field.FieldType.IsValueType || Field.FieldType == typeof(string) || Field.FieldType == typeof(Sprite)))
+                foreach (FieldInfo Field in Part.GetType().GetFields().Where(Field => Field.DeclaringType != typeof(Object) && (Field.FieldType.IsValueType || Field.FieldType == typeof(string) || Field.FieldType == typeof(Sprite))))
                     Line += " " + Field.Name + "=" + (Field.GetValue(Part) is Sprite Picture ? Picture.name : Field.GetValue(Part));
                 Console.WriteLine(Line + Part.Describe());
             }
