@@ -120,22 +120,24 @@ public static class Scenes
                 }
             }
 
-        GameObject Picture = Make("Picture", null, "Untagged", 5, 3);
-        PixelateOnHit Pixelate = Picture.AddComponent<PixelateOnHit>();
-        Pixelate.SpriteRenderer = Picture.AddComponent<SpriteRenderer>();
-        Pixelate.SpriteRenderer.sprite = Pixelate.VectorPicture = Art("Picture");
-        Pixelate.PixelatedPicture = Art("PicturePixelated");
-        Pixelate.ObjectCollider = Picture.AddComponent<BoxCollider2D>();
+        Pixelated(Make("Picture", null, "Untagged", 5, 3));
+    }
+
+    // A shootable picture: its vector sprite, the pixelated one and a collider.
+    static PixelateOnHit Pixelated(GameObject Body)
+    {
+        PixelateOnHit Pixelate = Body.AddComponent<PixelateOnHit>();
+        Pixelate.SpriteRenderer = Body.AddComponent<SpriteRenderer>();
+        Pixelate.SpriteRenderer.sprite = Pixelate.VectorPicture = Art(Body.name);
+        Pixelate.PixelatedPicture = Art(Body.name + "Pixelated");
+        Pixelate.ObjectCollider = Body.AddComponent<BoxCollider2D>();
+        return Pixelate;
     }
 
     static GameObject Enemy(string Kind, GameObject Prefabs, GameObject EnemyBullet)
     {
         GameObject Body = Make(Kind, Prefabs, "Enemy");
-        PixelateOnHit Pixelate = Body.AddComponent<PixelateOnHit>();
-        Pixelate.SpriteRenderer = Body.AddComponent<SpriteRenderer>();
-        Pixelate.SpriteRenderer.sprite = Pixelate.VectorPicture = Art(Kind);
-        Pixelate.PixelatedPicture = Art(Kind + "Pixelated");
-        Pixelate.ObjectCollider = Body.AddComponent<BoxCollider2D>();
+        PixelateOnHit Pixelate = Pixelated(Body);
         Pixelate.an = Body.AddComponent<Animator>();
         Rigidbody2D Body2D = Body.AddComponent<Rigidbody2D>();
         if (Kind == "Ranged")

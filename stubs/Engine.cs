@@ -117,6 +117,7 @@ public static class Engine
 {
     internal static List<GameObject> Objects = new List<GameObject>(), Doomed = new List<GameObject>();
     static List<(MonoBehaviour Owner, IEnumerator Routine, float At, int Frame)> Waiting = new();
+    const BindingFlags Own = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
     static bool Building;
     static int Frame;
 
@@ -132,7 +133,7 @@ public static class Engine
     {
         for (Type Kind = Script.GetType(); Kind != typeof(MonoBehaviour); Kind = Kind.BaseType)
         {
-            MethodInfo Method = Kind.GetMethod(Message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            MethodInfo Method = Kind.GetMethod(Message, Own);
             if (Method == null)
                 continue;
             try { Method.Invoke(Script, Method.GetParameters().Length == 0 ? null : Arguments); }
@@ -182,8 +183,8 @@ public static class Engine
         }
         foreach (Component Part in Map.Keys.OfType<Component>())
             for (Type Kind = Part.GetType(); Kind != typeof(Object); Kind = Kind.BaseType)
-                foreach (FieldInfo Field in Kind.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    Field.SetValue(Map[Part], Counterpart(Field.GetValue(Part), Map));
+                foreach (FieldInfo Field in Kind.GetFields(Own))
+                    Field.SetValue(Map[Part], Field.GetValue(Part) is object Value && Map.TryGetValue(Value, out object Twin) ? Twin : Field.GetValue(Part));
         GameObject Copied = (GameObject)Map[Original];
         Copied.name += "(Clone)";
         Copied.transform.parent = null;
@@ -192,18 +193,6 @@ public static class Engine
         Subtree(Copied).Where(Made => Made.activeInHierarchy).SelectMany(Made => Made.Components).ToList().ForEach(Wake);
         return Copied;
     }
-    static object Counterpart(object Value, Dictionary<object, object> Map)
-    {
-        if (Value is Object[] Items)
-        {
-            Array Copied = (Array)Items.Clone();
-            for (int i = 0; i < Items.Length; i++)
-                Copied.SetValue(Counterpart(Items[i], Map), i);
-            return Copied;
-        }
-        return Value != null && Map.TryGetValue(Value, out object Twin) ? Twin : Value;
-    }
-
     /// <summary>
     /// One frame of 0.02 s: a pending scene load, Start, FixedUpdate and the bodies' movement
     /// (skipped while time stands still), Update, coroutines, then the destroyed objects.
