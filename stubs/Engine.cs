@@ -193,6 +193,7 @@ public static class Engine
         Subtree(Copied).Where(Made => Made.activeInHierarchy).SelectMany(Made => Made.Components).ToList().ForEach(Wake);
         return Copied;
     }
+
     /// <summary>
     /// One frame of 0.02 s: a pending scene load, Start, FixedUpdate and the bodies' movement
     /// (skipped while time stands still), Update, coroutines, then the destroyed objects.
