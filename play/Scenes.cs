@@ -96,12 +96,8 @@ public static class Scenes
 
         GameObject Prefabs = Make("Prefabs");
         Prefabs.SetActive(false);
-        Movement.Bullet = Make("Bullet", Prefabs, "Bullet");
-        Movement.Bullet.AddComponent<BoxCollider2D>();
-        Movement.Bullet.AddComponent<SelfDestruct>().Countdown = 2;
-        GameObject EnemyBullet = Make("EnemyBullet", Prefabs, "EnemyBullet");
-        EnemyBullet.AddComponent<BoxCollider2D>();
-        EnemyBullet.AddComponent<SelfDestruct>().Countdown = 2;
+        Movement.Bullet = Shot("Bullet", Prefabs);
+        GameObject EnemyBullet = Shot("EnemyBullet", Prefabs);
         GameObject[] Enemies = Kinds.Select(Kind => Enemy(Kind, Prefabs, EnemyBullet)).ToArray();
 
         // Two spawners of different kinds a room; level 4 room 2 holds only the boss.
@@ -121,6 +117,15 @@ public static class Scenes
             }
 
         Pixelated(Make("Picture", null, "Untagged", 5, 3));
+    }
+
+    // A bullet prefab, tagged by its name, gone 2 s after it is fired.
+    static GameObject Shot(string Name, GameObject Prefabs)
+    {
+        GameObject Bullet = Make(Name, Prefabs, Name);
+        Bullet.AddComponent<BoxCollider2D>();
+        Bullet.AddComponent<SelfDestruct>().Countdown = 2;
+        return Bullet;
     }
 
     // A shootable picture: its vector sprite, the pixelated one and a collider.
