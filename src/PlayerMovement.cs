@@ -21,7 +21,7 @@ public class PlayerMovement : AccessToGameApplication
     public Transform Transform3;
     public Animator Animator2;
 
-    private Vector2 LastValidShot;
+    private Vector2 LastValidShot = new Vector2(0, 1);
 
     private Vector2 AimControl;
 
@@ -36,8 +36,10 @@ public class PlayerMovement : AccessToGameApplication
         Controls.Gameplay.Move.canceled += ctx => Movement = new Vector2(0, 0);
         Controls.Gameplay.MousePos.performed += ctx => Target = ctx.ReadValue<Vector2>();
         Controls.Gameplay.AimX.performed += ctx => AimControl.x = ctx.ReadValue<float>();
+        Controls.Gameplay.AimX.canceled += ctx => AimControl.x = 0;
         // Y is negated, so a positive AimY reading aims toward negative world Y.
         Controls.Gameplay.AimY.performed += ctx => AimControl.y = ctx.ReadValue<float>() * -1;
+        Controls.Gameplay.AimY.canceled += ctx => AimControl.y = 0;
         Controls.Gameplay.Pause.performed += ctx => PauseGame();
 
         Controls.Gameplay.Enable();

@@ -154,7 +154,7 @@ public class GameTests
         Press("Gameplay/AimX", 1f);
         Hit(null);
         Assert.Equal(-90, Turn("Bullet(Clone)"), 3);
-        Press("Gameplay/AimX", 0f);
+        InputAction.Cancel("Gameplay/AimX");
         Steps(55);
         Hit(null);
         Assert.Equal(90, Turn("Bullet(Clone)"), 3);
