@@ -33,7 +33,7 @@ public class PlayerMovement : AccessToGameApplication
         Controls.Gameplay.Shoot.performed += ctx => ShootBulletMouse();
         Controls.Gameplay.GamepadShoot.performed += ctx => ShootBulletGamepad();
         Controls.Gameplay.Move.performed += ctx => Movement = ctx.ReadValue<Vector2>();
-        Controls.Gameplay.Move.canceled += ctx => Movement = new Vector2(0, 0);
+        Controls.Gameplay.Move.canceled += ctx => Movement = Vector2.zero;
         Controls.Gameplay.MousePos.performed += ctx => Target = ctx.ReadValue<Vector2>();
         Controls.Gameplay.AimX.performed += ctx => AimControl.x = ctx.ReadValue<float>();
         Controls.Gameplay.AimX.canceled += ctx => AimControl.x = 0;
@@ -49,8 +49,7 @@ public class PlayerMovement : AccessToGameApplication
         // Normalizing keeps diagonal speed at MovementSpeed: (1,1) becomes about (0.71,0.71).
         Movement = Movement.normalized;
 
-        Vector2 MovementVector = new Vector2(Movement.x, Movement.y) * MovementSpeed;
-        rb.velocity = MovementVector;
+        rb.velocity = Movement * MovementSpeed;
         Game.ModelGlobalDataC.PlayerPosition = transform.position;
         // Shots come from input callbacks but the cooldown grows per physics step. A shot needs
         // strictly more than ShootCooldown, so the first shot waits too.
