@@ -32,7 +32,7 @@ public class Spawner : AccessToGameApplication
             Enem.GetComponentInChildren<PixelateOnHit>().Room = RoomID;
 
             // Zero means keep the prefab's own health.
-            if (SpecialHealth != 0f)
+            if (SpecialHealth != 0)
             {
                 Enem.GetComponentInChildren<PixelateOnHit>().Health = SpecialHealth;
             }
