@@ -21,15 +21,13 @@ public class LoadLevel : MonoBehaviour
     /// </summary>
     private void OnMouseDown()
     {
+        if (IsPanel)
         {
-            if (IsPanel)
-            {
-                LoadLevel2("Level1");
-            }
-            else
-            {
-                StartIntro();
-            }
+            LoadLevel2("Level1");
+        }
+        else
+        {
+            StartIntro();
         }
     }
 }
